@@ -17,7 +17,7 @@ namespace NAudio.Wave {
 		}
 	}
 
-	public class WaveOut {
+	public class WaveOut : IDisposable {
 		private IWaveProvider source;
 		private Timer playing;
 		private SynchronizationContext context;
@@ -91,6 +91,10 @@ namespace NAudio.Wave {
 			} else {
 				RaisePlaybackStopped();
 			}
+		}
+
+		public void Dispose() {
+			Stop();
 		}
 
 		private void RaisePlaybackStopped() {

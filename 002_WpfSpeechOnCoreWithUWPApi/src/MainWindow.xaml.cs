@@ -136,11 +136,10 @@ namespace WpfSpeechOnCoreWithUWPApi
                         catch
                         {
                         }
-                        // Speed has a floor of 10 but no ceiling; 50 becomes a SpeakingRate of
-                        // 0.5.
-                        if (speed < 10)
+                        // Speed has a floor of 50, the lowest SpeakingRate (0.5), but no ceiling.
+                        if (speed < 50)
                         {
-                            speed = 10;
+                            speed = 50;
                         }
                     }
                     else if (no == 2)
@@ -303,6 +302,7 @@ namespace WpfSpeechOnCoreWithUWPApi
             if (hasHandle == false)
             {
                 //もともと起動していた
+                mutex.Close();
                 return true;
             }
 

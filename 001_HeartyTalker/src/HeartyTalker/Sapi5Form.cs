@@ -209,7 +209,7 @@ namespace HeartyTalker {
 						}
 						// DefaultTalkerの画面上値は10～100だよ。
 						if (pitch < 10) {
-							vol = 10;
+							pitch = 10;
 						} else if (pitch > 100) {
 							pitch = 100;
 						}

@@ -91,10 +91,11 @@ namespace HeartyTalker {
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
 		private void WaveOut1_PlaybackStopped(object sender, StoppedEventArgs e) {
-			// Clearing this flag is what ends StopTalk's wait loop. Talk opens a new reader for
-			// every play, so this one is released here.
+			// Clearing this flag is what ends StopTalk's wait loop. Talk opens a new reader and
+			// device for every play, so these are released here.
 			this.SpeakingTrue1 = false;
 			this.waveReader1.Dispose();
+			this.waveOut1.Dispose();
 		}
 
 		/// <summary>
@@ -105,6 +106,7 @@ namespace HeartyTalker {
 		private void WaveOut2_PlaybackStopped(object sender, StoppedEventArgs e) {
 			this.SpeakingTrue2 = false;
 			this.waveReader2.Dispose();
+			this.waveOut2.Dispose();
 		}
 
 		/// <summary>
@@ -167,7 +169,7 @@ namespace HeartyTalker {
 		private void StopTalk() {
 			if (this.Speaking) {
 				waveOut1.Stop();
-				if (CData.OutDeviceUse[1]) {
+				if (this.SpeakingTrue2) {
 					waveOut2.Stop();
 				}
 				// Handles pending window messages while waiting, until both stop handlers have
