@@ -282,7 +282,7 @@ namespace HeartyTalker {
 				this.BackColor = System.Drawing.Color.LightSkyBlue;
 		}
 
-		private void Form1_Load(object sender, System.EventArgs e) {
+		private void Sapi5Form_Load(object sender, System.EventArgs e) {
 
 		}
 
@@ -327,7 +327,7 @@ namespace HeartyTalker {
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.TopMost = true;
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.Sapi5Form_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -31,7 +31,7 @@ namespace HeartyTalker {
 			InitializeComponent();
 		}
 
-		private void Form1_Load(object sender, EventArgs e) {
+		private void SpeakForm_Load(object sender, EventArgs e) {
 		}
 
 		/// <summary>
@@ -256,7 +256,7 @@ namespace HeartyTalker {
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "PollyForm";
-			this.Load += new System.EventHandler( this.Form1_Load );
+			this.Load += new System.EventHandler( this.SpeakForm_Load );
 			this.ResumeLayout( false );
 			this.PerformLayout();
 
