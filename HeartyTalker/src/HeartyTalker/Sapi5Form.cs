@@ -177,8 +177,8 @@ namespace HeartyTalker {
 				string Talker = "";
 				sr = new StreamReader(CData.DataFolder + "\\Talk.dat");
 				OldTalk = true;
-				int pitch = 80;
-				int vol = 50;
+				int vol = 80;
+				int pitch = 50;
 				string str = "";
 				int cnt = 0;
 				while (sr.Peek() > -1) {
@@ -189,29 +189,29 @@ namespace HeartyTalker {
 						// ピッチ。
 						string s = sr.ReadLine();
 						try {
-							vol = System.Convert.ToInt16(s);
+							pitch = System.Convert.ToInt16(s);
 						} catch {
 						}
 						// 旧Talkerとの都合上10が一番早くて最後が50なので。
 						// 他のSapi5Talkerが10に合わせているのでいじったらダメですよ。
-						if (vol < 10) {
-							vol = 10;
+						if (pitch < 10) {
+							pitch = 10;
 						}
 						// E.g. 35 becomes 3 and then 7. Values under 10 end as 9.
-						vol /= 10;
-						vol = 10 - vol;
+						pitch /= 10;
+						pitch = 10 - pitch;
 					} else if (cnt == 2) {
 						// ボリューム。
 						string s = sr.ReadLine();
 						try {
-							pitch = System.Convert.ToInt16(s);
+							vol = System.Convert.ToInt16(s);
 						} catch {
 						}
 						// DefaultTalkerの画面上値は10～100だよ。
-						if (pitch < 10) {
-							pitch = 10;
-						} else if (pitch > 100) {
-							pitch = 100;
+						if (vol < 10) {
+							vol = 10;
+						} else if (vol > 100) {
+							vol = 100;
 						}
 					} else {
 						str += sr.ReadLine();
