@@ -126,12 +126,12 @@ namespace WpfSpeechOnCoreWithUWPApi
                     }
                     else if (no == 1)
                     {
-                        string strVAlue = sr.ReadLine();
+                        string strValue = sr.ReadLine();
                         try
                         {
                             // A value that is not a number or overflows Int16 leaves the default
                             // in place (speed 50, volume 80).
-                            speed = Convert.ToInt16(strVAlue);
+                            speed = Convert.ToInt16(strValue);
                         }
                         catch
                         {
@@ -144,10 +144,10 @@ namespace WpfSpeechOnCoreWithUWPApi
                     }
                     else if (no == 2)
                     {
-                        string strVAlue = sr.ReadLine();
+                        string strValue = sr.ReadLine();
                         try
                         {
-                            volume = Convert.ToInt16(strVAlue);
+                            volume = Convert.ToInt16(strValue);
                         }
                         catch
                         {
@@ -285,7 +285,7 @@ namespace WpfSpeechOnCoreWithUWPApi
         private static bool IsRunningTalker()
         {
 
-            string mutexName = string.Format("HeartyTalker");
+            string mutexName = "HeartyTalker";
             Mutex mutex = new Mutex(false, mutexName);
 
             bool hasHandle = false;
