@@ -32,7 +32,6 @@ namespace HeartyTalker {
 					return;
 				}
 
-				Application.SetCompatibleTextRenderingDefault(false);
 				Application.EnableVisualStyles();
 				Application.SetCompatibleTextRenderingDefault(false);
 				Application.Run(new Form1());
